@@ -111,7 +111,7 @@ namespace LanleVel.Controls.WPF.Models
 
         public override StrokeCollection UpdateDashedStroke()
         {
-            throw new NotImplementedException();
+            return CreateDashedStrokes(UpdateInkStroke().StylusPoints);
         }
         Point alpha, beta, gamma, delta;
 

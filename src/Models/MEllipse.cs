@@ -130,7 +130,7 @@ namespace LanleVel.Controls.WPF.Models
 
         public override StrokeCollection UpdateDashedStroke()
         {
-            throw new NotImplementedException();
+            return CreateDashedStrokes(UpdateInkStroke().StylusPoints);
         }
     }
 }

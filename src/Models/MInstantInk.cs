@@ -46,7 +46,7 @@ namespace LanleVel.Controls.WPF.Models
 
         public override StrokeCollection UpdateDashedStroke()
         {
-            throw new NotImplementedException();
+            return CreateDashedStrokes(StylusPoints);
         }
 
     }

@@ -48,7 +48,7 @@ namespace LanleVel.Controls.WPF.Models
 
         public override StrokeCollection UpdateDashedStroke()
         {
-            throw new NotImplementedException();
+            return CreateDashedStrokes(UpdateInkStroke().StylusPoints);
         }
     }
 }

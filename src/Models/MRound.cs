@@ -64,5 +64,10 @@ namespace LanleVel.Controls.WPF.Models
       }
       return new StylusPoint(x, y);
     }
+
+    public override StrokeCollection UpdateDashedStroke()
+    {
+      return CreateDashedStrokes(UpdateInkStroke().StylusPoints);
+    }
   }
 }

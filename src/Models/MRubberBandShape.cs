@@ -13,11 +13,6 @@ namespace LanleVel.Controls.WPF.Models
     public abstract class MRubberBandShape : MShape
     {
         /// <summary>
-        /// The scale the dashedline width in DrawCore method.
-        /// </summary>
-        protected const double DASHED_SCALE = 3;
-
-        /// <summary>
         /// Method for abstract factory using to draw shapes
         /// </summary>
         /// <param name="context">The current drawing context</param>

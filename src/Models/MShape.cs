@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -11,6 +12,11 @@ namespace LanleVel.Controls.WPF.Models
     /// </summary>
     public abstract class MShape : System.Windows.Ink.Stroke
     {
+        /// <summary>
+        /// The scale the dashedline width in DrawCore method.
+        /// </summary>
+        protected const double DASHED_SCALE = 3;
+
         /// <summary>
         /// Merge the Color and opacity to  a new color instance,
         /// </summary>
@@ -39,6 +45,54 @@ namespace LanleVel.Controls.WPF.Models
                     Height = Size,
                 }
             };
+        }
+        /// <summary>
+        /// Cuts the outline through the given points into dashes: walking along it by distance,
+        /// each dash and each gap is Size * DASHED_SCALE long, and a dash carries on round a corner.
+        /// </summary>
+        /// <param name="outline">the points of the finished outline</param>
+        /// <returns>one stroke a dash, each made by CreateStroke</returns>
+        protected StrokeCollection CreateDashedStrokes(StylusPointCollection outline)
+        {
+            var strokes = new StrokeCollection();
+            var length = Size * DASHED_SCALE;
+            var dash = new StylusPointCollection { outline[0] };
+            var isDash = true;
+            // What is left of the current dash or gap.
+            var remaining = length;
+            for (int i = 1; i < outline.Count; i++)
+            {
+                Point from = outline[i - 1].ToPoint(), to = outline[i].ToPoint();
+                var step = to - from;
+                // How far along this segment the walk is.
+                double walked = 0;
+                while (step.Length - walked >= remaining)
+                {
+                    walked += remaining;
+                    var cut = from + step * (walked / step.Length);
+                    if (isDash)
+                    {
+                        dash.Add(new StylusPoint(cut.X, cut.Y));
+                        strokes.Add(CreateStroke(dash));
+                    }
+                    else
+                    {
+                        dash = new StylusPointCollection { new StylusPoint(cut.X, cut.Y) };
+                    }
+                    isDash = !isDash;
+                    remaining = length;
+                }
+                remaining -= step.Length - walked;
+                if (isDash)
+                {
+                    dash.Add(outline[i]);
+                }
+            }
+            if (isDash)
+            {
+                strokes.Add(CreateStroke(dash));
+            }
+            return strokes;
         }
         private LineType lineType;
 
