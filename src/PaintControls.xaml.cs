@@ -354,7 +354,9 @@ namespace LanleVel.Controls.WPF
 
         private void PaintLoaded(object sender, RoutedEventArgs e)
         {
-            AddPaintHandle();
+            // Applies the current ShapeType's mode, which also attaches the handlers; until then
+            // the canvas keeps its own default mode, Ink.
+            ChangeEditMode(ShapeType);
             // The canvas uses this shared attributes object, so later changes to currentAttributes
             // reach the canvas without reassigning it.
             IC.DefaultDrawingAttributes = currentAttributes;
@@ -561,6 +563,12 @@ namespace LanleVel.Controls.WPF
         /// <param name="size"></param>
         private void ChangePenSize(double size)
         {
+            // A non-positive width is not applied, as in ChangeInk.
+            if (size > 0)
+            {
+                currentAttributes.Width = size;
+                currentAttributes.Height = size;
+            }
         }
         /// <summary>
         /// 改变绘制控件的功能

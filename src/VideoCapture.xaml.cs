@@ -220,6 +220,9 @@ namespace LanleVel.Controls.WPF
             // The stream is shared across frames. Truncating it first makes ToArray return only
             // the current frame's BMP.
             ms.SetLength(0);
+            // A BMP stores its rows bottom row first, so the frame is flipped before it is saved
+            // and its rows reach the bitmap top row first.
+            frame.RotateFlip(System.Drawing.RotateFlipType.RotateNoneFlipY);
             frame.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
 
             buffer = ms.ToArray();
