@@ -369,14 +369,14 @@ namespace LanleVel.Controls.WPF
             // remembers it for the return.
             if (isDrawMode)
             {
+                // Freehand ends its stroke at the edge. UpdateStroke acts only while isDrawMode
+                // is true, so it runs before the suspension.
+                if (ShapeType == ShapeType.InstantInk)
+                {
+                    UpdateStroke();
+                }
                 isDrawMode = false;
                 isOuterDrawMode = true;
-            }
-            // Freehand ends its stroke at the edge. Because UpdateStroke runs only while
-            // isDrawMode is true, it has an effect here only if no suspension just happened above.
-            if (ShapeType == ShapeType.InstantInk)
-            {
-                UpdateStroke();
             }
         }
 
@@ -614,8 +614,11 @@ namespace LanleVel.Controls.WPF
         {
             if (isDrawMode)
             {
+                // Only a stroke still being drawn is finished, so a freehand stroke already ended
+                // at the edge is not finished again when the pointer comes back.
+                var isDrawing = currentShape != null;
                 currentShape = null;
-                if (IC.Strokes.Count > 0)
+                if (isDrawing && IC.Strokes.Count > 0)
                 {
                     // StartDrawing appends the shape being drawn, so the last stroke is that
                     // shape. It is taken out here and replaced by its finished form.
