@@ -334,7 +334,7 @@ namespace LanleVel.Controls.WPF
         /// <summary>
         /// 手势箭头存储
         /// </summary>
-        Queue<Stroke> gestureStroke = new Queue<Stroke>();
+        Queue<StrokeCollection> gestureStroke = new Queue<StrokeCollection>();
 
         StylusPointCollection collection;
         MShape currentShape;
@@ -575,6 +575,8 @@ namespace LanleVel.Controls.WPF
         /// </summary>
         private void ChangeInk()
         {
+            // An eraser keeps the mode and cursor that ChangeEditMode gave it.
+            if (ShapeType == ShapeType.EraserByPoint || ShapeType == ShapeType.EraserByShape) return;
             // Every case except solid, non-gesture InstantInk leaves the canvas in mode None, so
             // drawing is done only by the mouse handlers.
             if (IsGesture || LineType == LineType.Dashed || ShapeType.InstantInk != ShapeType)
@@ -637,10 +639,12 @@ namespace LanleVel.Controls.WPF
                         }
                     }
                     // An empty target means a solid or unchanged stroke, which goes back as one
-                    // stroke. Otherwise the dashed pieces are added in place of the original.
+                    // stroke and becomes the target. Otherwise the dashed pieces are added in place
+                    // of the original.
                     if (target.Count == 0)
                     {
                         IC.Strokes.Add(last);
+                        target.Add(last);
                     }
                     else
                     {
@@ -650,8 +654,9 @@ namespace LanleVel.Controls.WPF
                         }
                     }
                     // The gesture queue and the removal timer are applied only when IsGesture is
-                    // true at the moment the stroke is finished.
-                    DelayGesture(IsGesture, last);
+                    // true at the moment the stroke is finished. A gesture is all that it put on
+                    // the canvas.
+                    DelayGesture(IsGesture, target);
                 }
                 isDrawMode = false;
             }
@@ -661,7 +666,7 @@ namespace LanleVel.Controls.WPF
         /// </summary>
         /// <param name="isGesture"></param>
         /// <param name="stroke"></param>
-        private void DelayGesture(bool isGesture, Stroke stroke)
+        private void DelayGesture(bool isGesture, StrokeCollection stroke)
         {
             if (isGesture)
             {
@@ -705,13 +710,16 @@ namespace LanleVel.Controls.WPF
         /// 移除Stroke
         /// </summary>
         /// <param name="stroke"></param>
-        private void RemoveStroke(Stroke stroke)
+        private void RemoveStroke(StrokeCollection stroke)
         {
-            // By the time the timer fires, the stroke may already be gone through the cap, an
+            // By the time the timer fires, a piece may already be gone through the cap, an
             // eraser or a reset of InkMarks. Removing it again is skipped.
-            if (stroke != null && IC.Strokes.Contains(stroke))
+            foreach (var item in stroke)
             {
-                IC.Strokes.Remove(stroke);
+                if (IC.Strokes.Contains(item))
+                {
+                    IC.Strokes.Remove(item);
+                }
             }
         }
 

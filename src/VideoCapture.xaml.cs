@@ -227,15 +227,19 @@ namespace LanleVel.Controls.WPF
 
             buffer = ms.ToArray();
 
-            // Invoke is synchronous because the WriteableBitmap belongs to the UI thread. The
-            // capture thread waits here, so the frame and buffer are still in use when the write
-            // runs.
-            this.Dispatcher.Invoke(new Action(() => {
+            // The WriteableBitmap belongs to the UI thread, so the write is handed to it without
+            // waiting: a stop blocks the UI thread in WaitForStop, and a synchronous call would
+            // wait for it in turn. The frame is disposed once this handler returns, and a
+            // resolution switch replaces the bitmap and rect, so the write takes its own.
+            int stride = frame.Width * COLOR_MODE;
+            WriteableBitmap target = bitmap;
+            Int32Rect rect = screen;
+            this.Dispatcher.BeginInvoke(new Action(() => {
 
                 // Skips the 54-byte BMP header and reads rows with a stride of width times 3
                 // bytes. At 848x480 that is a stride of 2544 bytes and 1,221,120 bytes of pixel
                 // data.
-                bitmap.WritePixels(screen, buffer, frame.Width * COLOR_MODE, BMP_OFFSET);
+                target.WritePixels(rect, buffer, stride, BMP_OFFSET);
             }));
         }
 
