@@ -639,19 +639,14 @@ namespace LanleVel.Controls.WPF
                         }
                     }
                     // An empty target means a solid or unchanged stroke, which goes back as one
-                    // stroke and becomes the target. Otherwise the dashed pieces are added in place
-                    // of the original.
+                    // stroke. Otherwise the dashed pieces are added in place of the original.
                     if (target.Count == 0)
                     {
-                        IC.Strokes.Add(last);
                         target.Add(last);
                     }
-                    else
+                    foreach (var item in target)
                     {
-                        foreach (var item in target)
-                        {
-                            IC.Strokes.Add(item);
-                        }
+                        IC.Strokes.Add(item);
                     }
                     // The gesture queue and the removal timer are applied only when IsGesture is
                     // true at the moment the stroke is finished. A gesture is all that it put on
