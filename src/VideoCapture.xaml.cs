@@ -107,7 +107,7 @@ namespace LanleVel.Controls.WPF
         private void InitializedAttribute(object sender, EventArgs e)
         {
             // Runs on Initialized, before Loaded starts capture, so the device and its
-            // capabilities exist by then. It needs at least one video input device.
+            // capabilities exist by then. Without a video input device the control stays idle.
             DeviceInspection();
         }
 
@@ -120,6 +120,8 @@ namespace LanleVel.Controls.WPF
         {
             //获取电脑可用视频设备（摄像头）列表
             DeviceCollection = new FilterInfoCollection(FilterCategory.VideoInputDevice);
+            // No device to connect: CurrentCapture stays null, and start and stop do nothing.
+            if (DeviceCollection.Count == 0) return;
             //连接摄像头设备（列表中最后一个设备）
             CurrentCapture = new VideoCaptureDevice(DeviceCollection[DeviceCollection.Count - 1].MonikerString);
             //获取该摄像头支持的分辨率列表,主要是视频大小的设置
@@ -133,6 +135,7 @@ namespace LanleVel.Controls.WPF
         /// </summary>
         private void StartVideoCapture()
         {
+            if (CurrentCapture == null) return;
             //摄像头分辨率下拉框
             CB.ItemsSource = VideoCapabilities;
             // Set before starting, so that a later resolution change stops and restarts the
@@ -160,7 +163,9 @@ namespace LanleVel.Controls.WPF
             buffer = new byte[width * height * COLOR_MODE];
 
             // Attached only after the bitmap and buffer exist, so the first frame has a target.
-            // Each start adds one handler and each stop removes one.
+            // Detached first, so that a start while capture runs (Loaded, then 启动) still leaves
+            // one handler: a second one would flip each frame back before saving it.
+            CurrentCapture.NewFrame -= OnFrameReceived;
             CurrentCapture.NewFrame += OnFrameReceived;
 
 
@@ -173,6 +178,7 @@ namespace LanleVel.Controls.WPF
         /// </summary>
         private void StopVideoCapture()
         {
+            if (CurrentCapture == null) return;
             IsBusy = false;
             // detach event
             CurrentCapture.NewFrame -= OnFrameReceived;
@@ -248,6 +254,8 @@ namespace LanleVel.Controls.WPF
         /// </summary>
         public void Dispose()
         {
+            // The device is stopped first, so no frame reaches the stream once it is disposed.
+            StopVideoCapture();
             ms.Dispose();
         }
 
