@@ -258,9 +258,11 @@ namespace LanleVel.Controls.WPF
             set
             {
                 // The setter refills the existing canvas collection instead of replacing it, so
-                // InkMarks keeps returning the same instance.
+                // InkMarks keeps returning the same instance. That instance given back stays as
+                // it is, and null leaves the canvas empty.
+                if (value == IC.Strokes) return;
                 IC.Strokes.Clear();
-                foreach (var stroke in value)
+                foreach (var stroke in value ?? new StrokeCollection())
                 {
                     IC.Strokes.Add(stroke);
                 }
@@ -541,7 +543,11 @@ namespace LanleVel.Controls.WPF
             // A zero or negative size is ignored and the previous eraser shape and editing mode
             // stay as they were.
             if (value <= 0) return;
-            IC.EraserShape = new RectangleStylusShape(value, value);
+            // Kept in currentEraserShape too, so that Loaded puts back this size.
+            IC.EraserShape = currentEraserShape = new RectangleStylusShape(value, value);
+            // Only point erasing uses the shape now. Any other mode stays, and the shape applies
+            // once point erasing is chosen.
+            if (ShapeType != ShapeType.EraserByPoint) return;
             // Passing through Ink before EraseByPoint makes the mode actually change, so the
             // canvas re-enters point erasing with the new eraser shape in effect.
             IC.EditingMode = InkCanvasEditingMode.Ink;

@@ -28,9 +28,11 @@ namespace LanleVel.Controls.WPF.Models
         /// <param name="end"></param>
         protected override void DrawingShape(DrawingContext context,Pen pen, Point start, Point end)
         {
-            // A zero-length drag draws a single dot and leaves the head points as they were.
+            // A zero-length drag draws a single dot, and every point of the finished stroke is
+            // that dot too.
             if (start.Equals(end))
             {
+                alpha = beta = gamma = delta = start;
                 context.DrawLine(pen, start, end);
                 return;
             }

@@ -132,7 +132,7 @@ namespace LanleVel.Controls.WPF.Models
                 case LineType.Dashed:
                     // The second argument is the dash offset, so the pattern starts shifted along
                     // the line.
-                    return new DashStyle(new System.Collections.Generic.HashSet<double>() { 2, 4, 2 }, 4);
+                    return new DashStyle(new double[] { 2, 4, 2 }, 4);
                 default:
                     return null;
             }

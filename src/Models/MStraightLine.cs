@@ -46,8 +46,9 @@ namespace LanleVel.Controls.WPF.Models
             double xDiff, yDiff, xDefferential, yDefferential;
 
             int count = 0;
-            /// eg: start = new Point(100,100) end =new Point(100,300)
-            if (end.X == start.X)
+            // A zero-length line stays one stroke. A vertical one takes the branch below, where
+            // its infinite slope gives Atan a right angle.
+            if (end == start)
             {
                 temporaryCollection = new StylusPointCollection();
                 temporaryCollection.Add(new StylusPoint(start.X, start.Y));
