@@ -39,7 +39,7 @@ namespace LanleVel.Controls.WPF.Models
             beta = end;
             alpha = start;
 
-            double atanAlpha = 0;
+            double slope = 0;
             // A vertical shaft has an infinite slope, so the head uses fixed offsets of 6 across
             // and 8.4 back toward the start.
             if (end.X - start.X == 0)
@@ -61,16 +61,16 @@ namespace LanleVel.Controls.WPF.Models
             }
             else
             {
-                atanAlpha = (end.Y - start.Y) / (end.X - start.X);
+                slope = (end.Y - start.Y) / (end.X - start.X);
                 // The head length is three times the pen thickness but never under 12; a thickness
                 // of 2 still gives 12.
                 var baseArrow = (pen.Thickness * 3 );
 
                 var arrowLength = baseArrow <= MIN_ARROW_LENGTH ? MIN_ARROW_LENGTH : baseArrow;
 
-                var pi = Math.Atan(atanAlpha);
-                var arrowGamma = pi - ARROW_ANGLE;
-                var arrowDelta = pi + ARROW_ANGLE;
+                var angle = Math.Atan(slope);
+                var arrowGamma = angle - ARROW_ANGLE;
+                var arrowDelta = angle + ARROW_ANGLE;
                 // Atan returns only -pi/2..pi/2, so the sign flips the head back toward the start
                 // when the drag goes left to right.
                 int sign = end.X > start.X ? -1 : 1;

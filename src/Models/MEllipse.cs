@@ -98,11 +98,11 @@ namespace LanleVel.Controls.WPF.Models
             double y = 0;
             // This holds (dx/rx)^2, the ellipse term; values just above 1 from rounding are pinned
             // to the centre line so Sqrt does not receive a negative value.
-            var yRadius = Math.Pow((x - center.X), 2) / Math.Pow(radiusX, 2);
+            var xTerm = Math.Pow((x - center.X), 2) / Math.Pow(radiusX, 2);
 
             if (sign)
             {
-                if (1 < yRadius)
+                if (1 < xTerm)
                 {
                     y = center.Y;
                 }
@@ -110,18 +110,18 @@ namespace LanleVel.Controls.WPF.Models
                 {
                     // Example: centre (50,50), rx 40, ry 20, x 70 gives a term of 0.25 and y = 50
                     // + 20*sqrt(0.75), about 67.3.
-                    y = center.Y + radiusY * Math.Sqrt(1 - yRadius);
+                    y = center.Y + radiusY * Math.Sqrt(1 - xTerm);
                 }
             }
             else
             {
-                if (1 < yRadius)
+                if (1 < xTerm)
                 {
                     y = center.Y;
                 }
                 else
                 {
-                    y = center.Y - radiusY * Math.Sqrt(1 - yRadius);
+                    y = center.Y - radiusY * Math.Sqrt(1 - xTerm);
                 }
             }
 

@@ -34,15 +34,15 @@ namespace LanleVel.Controls.WPF.Models
             double height = Math.Max(StartPoint.Y, EndPoint.Y) - y;
 
             // Five points where the last repeats the first so the ink outline closes.
-            StylusPointCollection stylls = new StylusPointCollection();
+            StylusPointCollection stylusPoints = new StylusPointCollection();
 
-            stylls.Add(new StylusPoint(x, y));
-            stylls.Add(new StylusPoint(x + width, y));
-            stylls.Add(new StylusPoint(x + width, y + height));
-            stylls.Add(new StylusPoint(x, y + height));
-            stylls.Add(new StylusPoint(x, y));
+            stylusPoints.Add(new StylusPoint(x, y));
+            stylusPoints.Add(new StylusPoint(x + width, y));
+            stylusPoints.Add(new StylusPoint(x + width, y + height));
+            stylusPoints.Add(new StylusPoint(x, y + height));
+            stylusPoints.Add(new StylusPoint(x, y));
 
-            return CreateStroke(stylls);
+            return CreateStroke(stylusPoints);
 
         }
 

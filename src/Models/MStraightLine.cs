@@ -25,12 +25,12 @@ namespace LanleVel.Controls.WPF.Models
             Point start = StartPoint;
             Point end = EndPoint;
 
-            StylusPointCollection stylls = new StylusPointCollection();
+            StylusPointCollection stylusPoints = new StylusPointCollection();
 
-            stylls.Add(new StylusPoint(start.X, start.Y));
-            stylls.Add(new StylusPoint(end.X, end.Y));
+            stylusPoints.Add(new StylusPoint(start.X, start.Y));
+            stylusPoints.Add(new StylusPoint(end.X, end.Y));
 
-            return CreateStroke(stylls);
+            return CreateStroke(stylusPoints);
         }
 
         public override StrokeCollection UpdateDashedStroke()
@@ -43,7 +43,7 @@ namespace LanleVel.Controls.WPF.Models
 
             StylusPointCollection temporaryCollection;
 
-            double xDiff, yDiff, xDefferential, yDefferential;
+            double xDiff, yDiff, xDifferential, yDifferential;
 
             int count = 0;
             // A zero-length line stays one stroke. A vertical one takes the branch below, where
@@ -61,27 +61,27 @@ namespace LanleVel.Controls.WPF.Models
             else
             {
                 // Slope of the line, used to find its direction angle.
-                double angle = (end.Y - start.Y) / (end.X - start.X);
+                double slope = (end.Y - start.Y) / (end.X - start.X);
                 // The absolute value may be greater than 45°pi/4 = 0.785...
-                var radiusProportion = Math.Atan(angle);
+                var angle = Math.Atan(slope);
                 if (start.X > end.X)
                 {
                     // Atan covers only the right half-plane; adding pi points the direction along
                     // a right-to-left drag.
-                    radiusProportion = Math.Atan(angle) + Math.PI;
+                    angle = Math.Atan(slope) + Math.PI;
                 }
                 var distanceX = end.X - start.X;
                 var distanceY = end.Y - start.Y;
 
                 // Each step is Size*3 along the line, so Size 2 gives a step of 6 and dash
                 // segments of 6.
-                xDefferential = scaleWidth * Math.Cos(radiusProportion);
-                yDefferential = scaleWidth * Math.Sin(radiusProportion);
+                xDifferential = scaleWidth * Math.Cos(angle);
+                yDifferential = scaleWidth * Math.Sin(angle);
 
                 // Every dash is shifted forward by 0.65 of a step.
-                xDiff = xDefferential * 0.65;
+                xDiff = xDifferential * 0.65;
 
-                yDiff = yDefferential * 0.65;
+                yDiff = yDifferential * 0.65;
 
                 count = 0;
                 // A horizontal line has no Y step, so the count is taken along X; otherwise along
@@ -89,12 +89,12 @@ namespace LanleVel.Controls.WPF.Models
                 if (distanceY == 0)
                 {
                     // the scale of count is along with the x dirction
-                    count = (int)(distanceX / xDefferential);
+                    count = (int)(distanceX / xDifferential);
                 }
                 else
                 {
                     // the scale of count is along with the y direction;
-                    count = Math.Abs((int)(distanceY / yDefferential));
+                    count = Math.Abs((int)(distanceY / yDifferential));
                 }
 
                 // Only even steps become dashes, which leaves an equal gap between them; a line 60
@@ -103,10 +103,10 @@ namespace LanleVel.Controls.WPF.Models
                 {
                     StylusPointCollection temporary = new StylusPointCollection();
 
-                    double aX = start.X + (xDefferential * i) + xDiff;
-                    double aY = start.Y + yDefferential * i + yDiff;
-                    double bX = start.X + (xDefferential * (i + 1)) + xDiff;
-                    double bY = start.Y + (yDefferential * (i + 1)) + yDiff;
+                    double aX = start.X + (xDifferential * i) + xDiff;
+                    double aY = start.Y + yDifferential * i + yDiff;
+                    double bX = start.X + (xDifferential * (i + 1)) + xDiff;
+                    double bY = start.Y + (yDifferential * (i + 1)) + yDiff;
 
                     temporary.Add(new StylusPoint(aX, aY));
                     temporary.Add(new StylusPoint(bX, bY));
