@@ -193,20 +193,20 @@ namespace LanleVel.Controls.WPF
         /// <summary>
         /// 切换视频分辨率
         /// </summary>
-        private void SwitchVideoResolution(VideoCapabilities VideoCapabilities)
+        private void SwitchVideoResolution(VideoCapabilities capabilities)
         {
             if (IsBusy)
             {
                 // The device must be stopped before the resolution changes. StartVideoCapture then
                 // applies the new size and rebuilds the bitmap and buffer to match.
                 StopVideoCapture();
-                CurrentCapabilities = VideoCapabilities;
+                CurrentCapabilities = capabilities;
                 StartVideoCapture();
             }
             else
             {
                 // When idle, the choice is only stored and is applied on the next start.
-                CurrentCapabilities = VideoCapabilities;
+                CurrentCapabilities = capabilities;
             }
         }
 
@@ -221,8 +221,6 @@ namespace LanleVel.Controls.WPF
 
             System.Drawing.Bitmap frame = args.Frame;
 
-            byte[] buffer = new byte[frame.Width * frame.Height * COLOR_MODE];
-
             // The stream is shared across frames. Truncating it first makes ToArray return only
             // the current frame's BMP.
             ms.SetLength(0);
@@ -231,7 +229,7 @@ namespace LanleVel.Controls.WPF
             frame.RotateFlip(System.Drawing.RotateFlipType.RotateNoneFlipY);
             frame.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
 
-            buffer = ms.ToArray();
+            byte[] buffer = ms.ToArray();
 
             // The WriteableBitmap belongs to the UI thread, so the write is handed to it without
             // waiting: a stop blocks the UI thread in WaitForStop, and a synchronous call would
@@ -336,8 +334,8 @@ namespace LanleVel.Controls.WPF
         /// <param name="e"></param>
         private void CB_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            VideoCapabilities vibcp = CB.SelectedItem as VideoCapabilities;
-            SwitchVideoResolution(vibcp);
+            VideoCapabilities capabilities = CB.SelectedItem as VideoCapabilities;
+            SwitchVideoResolution(capabilities);
         }
     }
 }
