@@ -243,7 +243,7 @@ namespace LanleVel.Controls.WPF
 
         public static readonly DependencyProperty InkMarksProperty = DependencyProperty.Register(
             "InkMarks", typeof(StrokeCollection), typeof(PaintControls), 
-                  new FrameworkPropertyMetadata((StrokeCollection)null, InkMarksPropertyChangedCallback));
+                  new FrameworkPropertyMetadata(null, InkMarksPropertyChangedCallback));
 
         /// <summary>
         /// 所有绘制标记的集合
@@ -404,7 +404,7 @@ namespace LanleVel.Controls.WPF
                 {
                     isDrawMode = true;
                     var position = e.GetPosition(IC);
-                    position = StartDrawing(position);
+                    StartDrawing(position);
                 }
             }
         }
@@ -435,7 +435,7 @@ namespace LanleVel.Controls.WPF
         {
             isDrawMode = true;
             var position = e.GetPosition(IC);
-            position = StartDrawing(position);
+            StartDrawing(position);
         }
 
         private Point StartDrawing(Point position)
@@ -680,7 +680,7 @@ namespace LanleVel.Controls.WPF
                     // MaxGestureNumber 1 and one gesture already shown, the count becomes 2 and
                     // the older one is dequeued and removed.
                     gestureStroke.Enqueue(stroke);
-                    DelayNumber();
+                    LimitGestureNumber();
                     // The wait runs on a worker thread. The completed handler runs back on the
                     // thread that started the worker, which is where the canvas is touched.
                     work.DoWork += (s, e) => Thread.Sleep(delayTime);
@@ -692,7 +692,7 @@ namespace LanleVel.Controls.WPF
         /// <summary>
         /// 是否超过最大的手势个数
         /// </summary>
-        private void DelayNumber()
+        private void LimitGestureNumber()
         {
             int max = MaxGestureNumber;
             int count = gestureStroke.Count;
@@ -726,7 +726,6 @@ namespace LanleVel.Controls.WPF
 
         private void IC_PreviewMouseMove(object sender, MouseEventArgs e)
         {
-            var type = ShapeType;
         }
   
     }
